@@ -121,6 +121,9 @@ public class Manager : MonoBehaviour {
 			SetFountain();
 		}
 
+		if (data.layout_furniture_data == null) {
+			SetDefaultFurniture();
+		}
 		RestoreLayout();
 		RestoreColor();
 		RestoreDogs();
@@ -130,7 +133,7 @@ public class Manager : MonoBehaviour {
 			// diff_time is static, so a value set on resume survives the scene reload that
 			// OnApplicationPause starts. On first launch it is still 0 and is computed here. It is
 			// reset to 0 after use so a later scene load does not replay it.
-			if (first_time || diff_time > 60) {
+			if (first_time || diff_time >= 60) {
 				if(diff_time <= 0) {
 					diff_time = GetDifftime();
 				}
@@ -474,7 +477,8 @@ public class Manager : MonoBehaviour {
 			} else {
 				character = instance._getCharacter(type, id);
 				if (character == null) {
-					instance._addCharacter(type, id, purpose);
+					character = instance._addCharacter(type, id, purpose);
+					instance.dogs.Add(character);
 				}
 			}
 		}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class CameraObject {
+
+	public static Camera main;
+
+	public static void Init() {
+		main = Camera.main;
+	}
+}

@@ -1,0 +1,8 @@
+public class Clothes {
+
+	public class Set {
+		public int head;
+		public int tops;
+		public int bottoms;
+	}
+}

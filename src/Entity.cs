@@ -1,0 +1,8 @@
+public class Entity {
+
+	public enum Dir
+	{
+		Down,
+		Left
+	}
+}

@@ -1,0 +1,7 @@
+public class Route {
+
+	public enum SpecificID
+	{
+		None
+	}
+}

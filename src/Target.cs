@@ -1,0 +1,8 @@
+public class Target {
+
+	public enum Purpose
+	{
+		Wagon,
+		Flyers
+	}
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+using UnityEngine.Events;
+
+public class TouchEvent : MonoBehaviour {
+
+	public UnityEvent ClickUp = new UnityEvent();
+}

@@ -1,0 +1,17 @@
+// Stand-in for the Unity engine (not rebuilt): Application; the host sets the platform and the data path.
+namespace UnityEngine {
+	public enum RuntimePlatform {
+		LinuxPlayer,
+		Android
+	}
+
+	public static class Application {
+		public static RuntimePlatform platform = RuntimePlatform.LinuxPlayer;
+		public static string persistentDataPath = ".";
+		public static bool quit_requested;
+
+		public static void Quit() {
+			quit_requested = true;
+		}
+	}
+}

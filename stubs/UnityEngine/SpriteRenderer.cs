@@ -1,0 +1,15 @@
+// Stand-in for the Unity engine (not rebuilt): SpriteRenderer, what a sprite would be drawn with.
+namespace UnityEngine {
+	public enum SpriteMaskInteraction {
+		None,
+		VisibleInsideMask,
+		VisibleOutsideMask
+	}
+
+	public class SpriteRenderer : Behaviour {
+		public Sprite sprite;
+		public Color color = Color.white;
+		public int sortingOrder;
+		public SpriteMaskInteraction maskInteraction;
+	}
+}
