@@ -1,5 +1,5 @@
-// The start: plays the host's part (Unity's) and no more. It builds a scene, sends Awake, runs frames,
-// loads the scene that Loading asks for, and sends OnApplicationQuit at the end.
+// The start: the host's part (Unity's). Builds a scene, sends Awake, runs frames, loads the scene that
+// Loading asks for, sends OnApplicationQuit.
 using System;
 using System.IO;
 using UnityEngine;
@@ -11,6 +11,9 @@ public static class Host {
 	public const string FIRST_SCENE = "Wagon_MOUNTAIN";
 	private const int PLATE_COUNT = 3;
 	private const int COLOR_PARTS = 5;
+	// By territory id; the last two only in the villa.
+	private static readonly Territory.Type[] SCENE_TERRITORIES = { Territory.Type.LightLower, Territory.Type.Outside, Territory.Type.WagonWindow,
+		Territory.Type.WagonUpper, Territory.Type.Wagon, Territory.Type.Carry, Territory.Type.LightUpper, Territory.Type.VillaHouse, Territory.Type.VillaHouseFront };
 
 	public static void Main(string[] args) {
 		Application.persistentDataPath = args[0];
@@ -21,9 +24,7 @@ public static class Host {
 			manager = Frame(manager);
 		}
 		manager.gameObject.SendMessage("OnApplicationQuit");
-		Console.WriteLine("scene " + manager.name + ": wagon " + ((TerritoryWagon)manager.GetTerritory(Territory.Type.Wagon)).state
-			+ ", furniture " + manager.GetTerritory(Territory.Type.Wagon).furnitures.Count + ", dogs " + (manager.dogs.Count + 1)
-			+ ", running time " + manager.data.running_time + " s, coin " + manager.data.coin);
+		Console.WriteLine(manager.name + ": wagon " + ((TerritoryWagon)manager.GetTerritory(Territory.Type.Wagon)).state + ", running time " + manager.data.running_time + " s");
 	}
 
 	public static void RegisterPrefabs() {
@@ -61,16 +62,8 @@ public static class Host {
 		if (!villa) {
 			manager.area = Enum.Parse<Data.AreaData.eArea>(scene_name.Substring(scene_name.IndexOf('_') + 1));
 		}
-		AddTerritory<Territory>(manager, 0, Territory.Type.LightLower);
-		AddTerritory<Territory>(manager, 1, Territory.Type.Outside);
-		AddTerritory<TerritoryWagon>(manager, 2, Territory.Type.WagonWindow);
-		AddTerritory<TerritoryWagon>(manager, 3, Territory.Type.WagonUpper);
-		AddTerritory<TerritoryWagon>(manager, 4, Territory.Type.Wagon);
-		AddTerritory<Territory>(manager, 5, Territory.Type.Carry);
-		AddTerritory<Territory>(manager, 6, Territory.Type.LightUpper);
-		if (villa) {
-			AddTerritory<TerritoryVillaHouse>(manager, 7, Territory.Type.VillaHouse);
-			AddTerritory<TerritoryVillaHouse>(manager, 8, Territory.Type.VillaHouseFront);
+		for (int id = 0; id < (villa ? 9 : 7); id++) {
+			AddTerritory(manager, id, SCENE_TERRITORIES[id]);
 		}
 		if (manager.area == Data.AreaData.eArea.TOWN) {
 			NewPiece(root.transform, "Fountain");
@@ -86,13 +79,15 @@ public static class Host {
 		GameObject root = new GameObject("Field_" + type);
 		Field field = root.AddComponent<Field>();
 		field.type = type;
-		AddTerritory<TerritoryWagon>(field, 0, (type == Field.Type.Cooking) ? Territory.Type.WagonCooking : Territory.Type.Outside);
+		AddTerritory(field, 0, (type == Field.Type.Cooking) ? Territory.Type.WagonCooking : Territory.Type.Outside);
 		root.SendMessage("Awake");
 		return field;
 	}
 
-	private static T AddTerritory<T>(Manager manager, int id, Territory.Type type) where T : Territory, new() {
-		T territory = NewObject(manager.transform, type.ToString()).AddComponent<T>();
+	private static void AddTerritory(Manager manager, int id, Territory.Type type) {
+		GameObject obj = NewObject(manager.transform, type.ToString());
+		Territory territory = (type <= Territory.Type.WagonCooking) ? obj.AddComponent<TerritoryWagon>()
+			: (type <= Territory.Type.VillaHouseFront) ? obj.AddComponent<TerritoryVillaHouse>() : obj.AddComponent<Territory>();
 		territory.id = id;
 		territory.type = type;
 		territory.outline = new Utils.Corner { min = new Vector2(-1f, -1.5f), max = new Vector2(1f, 1f) };
@@ -106,7 +101,6 @@ public static class Host {
 			}
 		}
 		manager.territories.Add(territory);
-		return territory;
 	}
 
 	private static Furniture NewPiece(Transform parent, string piece_name) {

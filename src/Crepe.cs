@@ -11,23 +11,17 @@ public class Crepe : MonoBehaviour {
 		Burnt
 	}
 	public State state;
-	public int timer;
-	public long baked_time;
-	public Data.eFoodType food_type;
 
 	public void Baking(int timer) {
 		state = State.Baking;
-		this.timer = timer;
 	}
 
 	public void Baked(long baked_time) {
 		state = State.Baked;
-		this.baked_time = baked_time;
 	}
 
 	public void Complete(Data.eFoodType food_type) {
 		state = State.Complete;
-		this.food_type = food_type;
 	}
 
 	public void Burnt() {

@@ -121,8 +121,7 @@ public class Data {
 	public StoreData[] store_data = { new StoreData(), new StoreData(), new StoreData(), new StoreData(), new StoreData() };
 	public Worker[] worker = { new Worker() };
 	public LayoutFurnitureData layout_furniture_data;
-	[NonSerialized]
-	public List<AreaData.eArea> scroll_data = new List<AreaData.eArea>();
+	internal List<AreaData.eArea> scroll_data = new List<AreaData.eArea>();
 
 	public static Data Init() {
 		if (instance == null) {

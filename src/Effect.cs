@@ -6,7 +6,6 @@ using UnityEngine.Events;
 public class Effect : MonoBehaviour {
 
 	private const float DURATION = 1f;
-	public int coin;
 	private List<UnityAction> finish_callbacks = new List<UnityAction>();
 
 	public static Effect Coin(int coin, int num, Vector3 from, UICoin to, Color color) {
@@ -21,7 +20,6 @@ public class Effect : MonoBehaviour {
 			sprite.color = color;
 		}
 		Effect effect = obj.AddComponent<Effect>();
-		effect.coin = coin;
 		effect.StartCoroutine(effect.Fly(to.transform.localPosition));
 		return effect;
 	}

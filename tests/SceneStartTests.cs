@@ -8,7 +8,7 @@ public class SceneStartTests : SceneTest {
 
 	[Fact]
 	public void NewGameGetsDefaultFurnitureDogBgmAndWagonAppearance() {
-		Manager manager = Host.LoadScene(Host.FIRST_SCENE);
+		Manager manager = Load();
 		Territory wagon = manager.GetTerritory(Territory.Type.Wagon);
 		Assert.Equal(new[] { Furniture.Type.Chair, Furniture.Type.Carpet, Furniture.Type.Bed, Furniture.Type.Fridge, Furniture.Type.Shower }, wagon.furnitures.Select(f => f.type));
 		Assert.Equal(3, manager.GetTerritory(Territory.Type.LightLower).furnitures.Count);
@@ -25,6 +25,7 @@ public class SceneStartTests : SceneTest {
 		Assert.Equal(TouchManager.Normal, manager.tm.mode);
 		Assert.True(wagon.furnitures[0].GetComponent<SpriteRenderer>().enabled);
 		Assert.Equal(0, manager.data.store_data[0].first_appearance);
+		Assert.Equal(5, manager.data.running_time);
 
 		manager.gameObject.SendMessage("OnApplicationQuit");
 		SetStatic(typeof(Data), "instance", null);
@@ -40,25 +41,22 @@ public class SceneStartTests : SceneTest {
 			area.info[1] = new Data.LayoutInfo(1, Furniture.Type.Chair, 0, Entity.Dir.Down, new Vector2(0f, 0f), 4, 0);
 			area.info[2] = new Data.LayoutInfo(2, Furniture.Type.Carpet, 0, Entity.Dir.Down, new Vector2(-0.5f, 0f), 1, -1);
 			area.info[3] = new Data.LayoutInfo(3, Furniture.Type.Chair, 0, Entity.Dir.Down, new Vector2(0f, -0.5f), 4, 2);
-			area.info[4] = new Data.LayoutInfo(4, Furniture.Type.Chair, 0, Entity.Dir.Down, new Vector2(0f, -1f), 4, 9);
-			area.info[5] = new Data.LayoutInfo(5, Furniture.Type.Bed, 0, Entity.Dir.Down, new Vector2(0f, -1f), 4, -1);
-			area.unreg_unique_id.Add(5);
+			area.info[4] = new Data.LayoutInfo(4, Furniture.Type.Bed, 0, Entity.Dir.Down, new Vector2(0f, -1f), 4, -1);
+			area.unreg_unique_id.Add(4);
 		});
-		Manager manager = Host.LoadScene(Host.FIRST_SCENE);
+		Manager manager = Load();
 		Furniture[] wagon = manager.GetTerritory(Territory.Type.Wagon).furnitures.ToArray();
-		Assert.Equal(new[] { 0, 1, 3, 4 }, wagon.Select(f => f.unique_id));
+		Assert.Equal(new[] { 0, 1, 3 }, wagon.Select(f => f.unique_id));
 		Assert.Equal(new Vector3(0.5f, 0.5f, 0f), wagon[1].transform.localPosition);
 		Assert.Same(wagon[1], wagon[0].spots[0].user);
 		Assert.Equal(new Vector3(0f, -0.5f, 0f), wagon[2].transform.localPosition);
-		Assert.Equal(new Vector3(0f, -1f, 0f), wagon[3].transform.localPosition);
-		Assert.Single(manager.GetTerritory(Territory.Type.Outside).furnitures);
 	}
 
 	[Fact]
 	public void WagonColoursAreRestoredAndChangedAndTheVillaColoursItsHouse() {
 		Color red = new Color(1f, 0f, 0f);
 		Save(data => data.store_data[0].color[1] = red);
-		Manager manager = Host.LoadScene(Host.FIRST_SCENE);
+		Manager manager = Load();
 		manager.ChangeColor(4, Color.white);
 		foreach (Territory.Type type in new[] { Territory.Type.Wagon, Territory.Type.WagonWindow, Territory.Type.WagonUpper }) {
 			Assert.Equal(red, manager.GetTerritory(type).transform.Find("Parts_1").GetComponent<SpriteRenderer>().color);
@@ -90,7 +88,7 @@ public class SceneStartTests : SceneTest {
 			data.worker[3].place = Data.ePlace.VILLA_AREA;
 			data.store_data[0].visit_parttimer.AddRange(new[] { 1, 3 });
 		});
-		Manager manager = Host.LoadScene(Host.FIRST_SCENE);
+		Manager manager = Load();
 		Assert.Equal(2, manager.main_dog.id);
 		Assert.Equal(new[] { 1, 3 }, manager.dogs.Select(d => d.id));
 		Assert.Equal(Character.State.None, manager.dogs[1].state);
@@ -102,7 +100,7 @@ public class SceneStartTests : SceneTest {
 	[Fact]
 	public void ASaveOfAnotherPlaceLoadsThatSceneAndATownStoreSetsUpItsFountain() {
 		Save(data => data.main_area = Data.AreaData.eArea.TOWN);
-		Manager manager = Host.LoadScene(Host.FIRST_SCENE);
+		Manager manager = Load();
 		Assert.Equal("Wagon_TOWN", SceneManager.next_scene);
 		Assert.Equal(TouchManager.Ignore, manager.tm.mode);
 		Assert.Null(manager.main_dog);

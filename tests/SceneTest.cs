@@ -41,10 +41,14 @@ public abstract class SceneTest {
 		return data;
 	}
 
+	protected static Manager Load(string scene = Host.FIRST_SCENE) {
+		return Host.LoadScene(scene);
+	}
+
 	// A later launch that is no longer the first since start-up: no wagon appearance.
 	protected static Manager Restart(string scene = Host.FIRST_SCENE) {
 		SetStatic(typeof(Manager), "first_time", false);
-		return Host.LoadScene(scene);
+		return Load(scene);
 	}
 
 	protected static Manager Run(Manager manager, float seconds) {

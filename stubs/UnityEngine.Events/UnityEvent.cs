@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (not rebuilt): UnityEvent and the UnityAction delegates.
+// Unity engine stand-in: UnityEvent, UnityAction.
 using System.Collections.Generic;
 
 namespace UnityEngine.Events {

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (not rebuilt): SceneManager; it records the scene the host loads next.
+// Unity engine stand-in: SceneManager.
 namespace UnityEngine.SceneManagement {
 	public static class SceneManager {
 		public static string next_scene;

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (not rebuilt): Application; the host sets the platform and the data path.
+// Unity engine stand-in: Application.
 namespace UnityEngine {
 	public enum RuntimePlatform {
 		LinuxPlayer,

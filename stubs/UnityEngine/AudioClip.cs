@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (not rebuilt): AudioClip, a sound asset.
+// Unity engine stand-in: AudioClip.
 namespace UnityEngine {
 	public class AudioClip : Object {
 	}

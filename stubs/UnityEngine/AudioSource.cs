@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (not rebuilt): AudioSource; it plays nothing aloud, it only knows what it plays.
+// Unity engine stand-in: AudioSource.
 namespace UnityEngine {
 	public class AudioSource : Behaviour {
 		public AudioClip clip;

@@ -1,8 +1,7 @@
-// Stand-in for the Unity engine (not rebuilt): Camera, a fixed view of the scene.
+// Unity engine stand-in: Camera.
 namespace UnityEngine {
 	public class Camera : Behaviour {
 		private const float PIXELS_PER_UNIT = 100f;
-		private static readonly Vector2 SCREEN_CENTER = new Vector2(540f, 960f);
 		private static Camera main_camera;
 
 		public static Camera main {
@@ -15,7 +14,7 @@ namespace UnityEngine {
 		}
 
 		public Vector3 WorldToScreenPoint(Vector3 position) {
-			return new Vector3(SCREEN_CENTER.x + position.x * PIXELS_PER_UNIT, SCREEN_CENTER.y + position.y * PIXELS_PER_UNIT, position.z);
+			return new Vector3(540f + position.x * PIXELS_PER_UNIT, 960f + position.y * PIXELS_PER_UNIT, position.z);
 		}
 	}
 }

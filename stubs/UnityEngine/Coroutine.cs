@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (not rebuilt): Coroutine, a running routine of a MonoBehaviour.
+// Unity engine stand-in: Coroutine.
 using System.Collections;
 
 namespace UnityEngine {

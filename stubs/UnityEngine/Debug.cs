@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (not rebuilt): Debug, logging to the console.
+// Unity engine stand-in: Debug.
 using System;
 
 namespace UnityEngine {

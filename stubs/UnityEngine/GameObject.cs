@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (not rebuilt): GameObject, a named object holding components.
+// Unity engine stand-in: GameObject.
 using System;
 using System.Collections.Generic;
 using System.Linq;

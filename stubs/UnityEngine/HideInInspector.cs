@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (not rebuilt): HideInInspector, an editor hint.
+// Unity engine stand-in: HideInInspector.
 using System;
 
 namespace UnityEngine {

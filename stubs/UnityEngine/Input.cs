@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (not rebuilt): Input; the host sets the keys held and let go this frame.
+// Unity engine stand-in: Input.
 using System.Collections.Generic;
 
 namespace UnityEngine {

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (not rebuilt): LayerMask, with Unity's one built-in layer name used here.
+// Unity engine stand-in: LayerMask.
 namespace UnityEngine {
 	public static class LayerMask {
 		public static int NameToLayer(string layer_name) {

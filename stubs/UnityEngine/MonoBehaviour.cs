@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (not rebuilt): MonoBehaviour, with coroutines and the host's frame step.
+// Unity engine stand-in: MonoBehaviour.
 using System.Collections;
 using System.Collections.Generic;
 

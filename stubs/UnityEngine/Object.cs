@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (not rebuilt): Object, the base of every engine object.
+// Unity engine stand-in: Object.
 namespace UnityEngine {
 	public class Object {
 		public virtual string name { get; set; }

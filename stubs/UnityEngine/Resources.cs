@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (not rebuilt): Resources, the assets the host registers.
+// Unity engine stand-in: Resources.
 using System;
 using System.Collections.Generic;
 

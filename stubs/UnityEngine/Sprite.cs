@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (not rebuilt): Sprite, an image asset.
+// Unity engine stand-in: Sprite.
 namespace UnityEngine {
 	public class Sprite : Object {
 	}

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (not rebuilt): SpriteRenderer, what a sprite would be drawn with.
+// Unity engine stand-in: SpriteRenderer.
 namespace UnityEngine {
 	public enum SpriteMaskInteraction {
 		None,

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (not rebuilt): Time, set by the host's frame step.
+// Unity engine stand-in: Time.
 namespace UnityEngine {
 	public static class Time {
 		public static float deltaTime;

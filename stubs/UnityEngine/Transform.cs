@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (not rebuilt): Transform, position and hierarchy (no rotation or scale).
+// Unity engine stand-in: Transform.
 using System.Collections.Generic;
 
 namespace UnityEngine {

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (not rebuilt): WaitForSeconds, a coroutine's pause.
+// Unity engine stand-in: WaitForSeconds.
 namespace UnityEngine {
 	public class WaitForSeconds {
 		internal float seconds;
