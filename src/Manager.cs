@@ -495,7 +495,9 @@ public class Manager : MonoBehaviour {
 				character.FieldMask();
 			} else {
 				character = instance._addCharacter(customer_id, type, id, clothes, purpose);
-				instance.customers.Add(character);
+				if (!instance.customers.Contains(character)) {
+					instance.customers.Add(character);
+				}
 			}
 		}
 		return character;
@@ -613,8 +615,10 @@ public class Manager : MonoBehaviour {
 		if (area == Data.AreaData.eArea.MOUNTAIN || area == Data.AreaData.eArea.TOWN) {
 			territory = GetTerritory(Territory.Type.Wagon);
 		}
-		for (int i = 0; i < territory.furnitures.Count; i++) {
-			territory.furnitures[i].SetVisibility(visibility);
+		if (territory != null) {
+			for (int i = 0; i < territory.furnitures.Count; i++) {
+				territory.furnitures[i].SetVisibility(visibility);
+			}
 		}
 	}
 

@@ -13,6 +13,7 @@ public class CharacterTests : SceneTest {
 		Character customer = Manager.AddCharacter(7, Character.Type.Dog, 0, new Clothes.Set { head = 3 }, Target.Purpose.Wagon);
 		Assert.Equal(3, customer.clothes.head);
 		Assert.Same(customer, Manager.GetCharacter(7));
+		Assert.Same(customer, Manager.AddCharacter(7, Character.Type.Dog, 0, new Clothes.Set(), Target.Purpose.Wagon));
 
 		dog.SetThanksSpeech();
 		manager.RemoveCharacter(1);

@@ -111,5 +111,9 @@ public class SceneStartTests : SceneTest {
 		Assert.Null(SceneManager.next_scene);
 		Assert.Equal(15, manager.GetTerritory(Territory.Type.Outside).furnitures.Count);
 		Assert.NotNull(manager.main_dog);
+
+		Save(data => data.main_area = (Data.AreaData.eArea)2);
+		SetStatic(typeof(Data), "instance", null);
+		Assert.NotNull(Host.Frame(Load()).main_dog);
 	}
 }
