@@ -11,7 +11,7 @@ public class CustomerManager {
 		return Data.Init().store_data[(int)area].customers.Find(customer => customer.customer_id == customer_id);
 	}
 
-	public void CheckCusotmerReg() {
+	public void CheckCustomerReg() {
 		Data data = manager.data;
 		for (int i = 0; i < data.store_data.Length; i++) {
 			Data.StoreData store = data.store_data[i];

@@ -874,7 +874,7 @@ public class Manager : MonoBehaviour {
 		Data.AreaData.eArea main_area = data.main_area;
 		data.main_area = Data.AreaData.eArea.NONE;
 		for(int i = 0; i < time; i++) {
-			customer_mg.CheckCusotmerReg();
+			customer_mg.CheckCustomerReg();
 			parttime_mg.CheckParttimerReg();
 		}
 		for(int i = 0; i < 5; i++) {
