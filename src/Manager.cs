@@ -387,7 +387,7 @@ public class Manager : MonoBehaviour {
 			territory_set[(int)territory.type] = territory;
 		}
 		foreach (Territory territory in territories) {
-			territory.SpredRoute();
+			territory.SpreadRoute();
 		}
 		// This is the list GetTerritoryList returns; Carry and the two light layers are left out
 		// of it.

@@ -29,7 +29,7 @@ public class Territory : MonoBehaviour {
 	}
 
 	// One route point for each Target.Purpose: the wagon in the middle of the outline, the flyers at its corner.
-	public void SpredRoute() {
+	public void SpreadRoute() {
 		route = new Vector2[] { new Vector2((outline.min.x + outline.max.x) / 2f, (outline.min.y + outline.max.y) / 2f), outline.min };
 	}
 
