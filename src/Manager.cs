@@ -800,7 +800,7 @@ public class Manager : MonoBehaviour {
 			long now = DateTime.Now.Ticks;
 			// Integer division drops the fraction: 90.7 s in the background passes 90 to each
 			// callback.
-			int diff = (int)((now - instance.pause_time) / 10000000); // 秒へ変換
+			int diff = (int)((now - instance.pause_time) / TimeSpan.TicksPerSecond); // 秒へ変換
 			foreach(UnityAction<int> callback in instance.resume_callback) {
 				callback(diff);	
 			}
