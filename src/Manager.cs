@@ -769,7 +769,7 @@ public class Manager : MonoBehaviour {
 		if(instance.scene_type == SceneType.Villa) {
 			return (instance.data.worker[worker_id].place == Data.ePlace.VILLA_AREA);
 		} else if(instance.data.main_area == area) {
-			Character d = (instance._getCharacter(Character.Type.Dog, worker_id));
+			Character d = instance._getCharacter(Character.Type.Dog, worker_id);
 			return (d != null && d.state != Character.State.None);
 		}
 
