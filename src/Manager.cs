@@ -835,7 +835,7 @@ public class Manager : MonoBehaviour {
 	}
 
 	private long pause_time;
-	private bool onApplicationPause;
+	private bool was_paused;
 	private void OnApplicationPause(bool pauseStatus) {
 		if(pauseStatus == true) { // バックグラウンドへ
 			Utils.Log("[PAUSE]");
@@ -844,11 +844,11 @@ public class Manager : MonoBehaviour {
 			data.SetSystemTime();
 			data.Save();
 			restart = false;
-			onApplicationPause = true;
+			was_paused = true;
 		} else {
-			// onApplicationPause keeps a resume that had no preceding background transition from
+			// was_paused keeps a resume that had no preceding background transition from
 			// running the catch-up.
-			if(Tutorial.IsAchieved(Data.MissionData.CategoryType.Lifework, 2) && onApplicationPause) { // 3章クリア後であること
+			if(Tutorial.IsAchieved(Data.MissionData.CategoryType.Lifework, 2) && was_paused) { // 3章クリア後であること
 				diff_time = GetDifftime();
 				Utils.Log("[PLAY] 差分" + diff_time);
 				// Being away for 60 s or more reloads the main wagon scene so that Init runs the
@@ -858,7 +858,7 @@ public class Manager : MonoBehaviour {
 					tm.SetMode(TouchManager.Ignore);
 					Loading.Next(Loading.Scene.Wagon, (int)data.main_area);
 				}
-				onApplicationPause = false;
+				was_paused = false;
 			}
 		}
 	}
